@@ -1,0 +1,9 @@
+using System;
+
+namespace DYMO.Controls.AllPlatforms.LabelEditing.Interfaces
+{
+    public interface ILabelFrame : IDisposable
+    {
+        void Refresh();
+    }
+}
