@@ -1,7 +1,6 @@
 using System.Windows;
 
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator.Enums;
 
 namespace DYMO.Controls.AllPlatforms.LabelEditing
 {
@@ -25,7 +24,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing
 				{
 					return _offsetInches;
 				}
-				return ResizeType == EThumbResizeType.Horizontal ? new DYMOPoint(_offsetInches.X, 0f) : 
+				return ResizeType == EThumbResizeType.XOnly ? new DYMOPoint(_offsetInches.X, 0f) : 
 					new DYMOPoint(0f, _offsetInches.Y);
 			}
 			set

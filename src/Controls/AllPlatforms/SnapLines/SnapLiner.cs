@@ -5,18 +5,11 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.CrossPlatform.Services.Interfaces;
 using DYMO.LabelAPI.Interfaces;
-using DYMO.Plugins.LabelEditor.PluginCreator.Interfaces;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Xml.Linq;
-using DYMO.Controls.AllPlatforms.ViewInterfaces.LabelRenderer;
 using DYMO.CrossPlatform.Common;
-using DYMO.CrossPlatform.Common.DataTypes;
-using DYMO.CrossPlatform.Common.Resources;
-using DYMO.CrossPlatform.Services.ClassImplementations.Printing.LabelEditing.ClassImplementations;
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator;
-using DYMO.Plugins.LabelEditor.PluginCreator.Commands;
 using Enumerable = System.Linq.Enumerable;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines

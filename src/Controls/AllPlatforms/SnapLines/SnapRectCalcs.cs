@@ -3,8 +3,6 @@ using System.Linq;
 using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator;
-using DYMO.Plugins.LabelEditor.PluginCreator.Enums;
 using DYMO.LabelAPI.Interfaces;
 using Enumerable = System.Linq.Enumerable;
 

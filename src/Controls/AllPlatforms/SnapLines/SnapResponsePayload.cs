@@ -2,8 +2,6 @@ using System;
 using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Services.ServiceImplementations.EventService;
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator;
-using DYMO.Plugins.LabelEditor.PluginCreator.Enums;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines
 {

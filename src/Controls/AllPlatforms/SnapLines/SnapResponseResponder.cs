@@ -5,10 +5,8 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator.Enums;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using DYMO.Plugins.LabelEditor.PluginCreator.Interfaces;
 using Enumerable = System.Linq.Enumerable;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines

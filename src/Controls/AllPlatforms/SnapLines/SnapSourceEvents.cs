@@ -2,7 +2,6 @@ using DYMO.Controls.AllPlatforms.LabelEditing;
 using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Services.ServiceImplementations.EventService;
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines
 {

@@ -6,12 +6,10 @@ using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.CrossPlatform.Services.Interfaces;
 using DYMO.LabelAPI;
-using DYMO.Plugins.LabelEditor.PluginCreator.Interfaces;
 using System.Diagnostics.Tracing;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using DYMO.Controls.AllPlatforms.LabelEditing;
-using DYMO.CrossPlatform.Common.DataTypes;
 using DYMO.LabelAPI.Interfaces;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines

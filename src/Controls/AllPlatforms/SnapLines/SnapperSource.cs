@@ -5,7 +5,6 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.CrossPlatform.Services.Interfaces;
-using DYMO.Plugins.LabelEditor.PluginCreator;
 using System.Runtime.CompilerServices;
 using DYMO.LabelAPI;
 

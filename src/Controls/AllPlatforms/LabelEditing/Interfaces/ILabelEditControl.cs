@@ -6,7 +6,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.Interfaces
     /// <summary>
     /// Each element is added and removed through its own view model. The control is disposable.
     /// </summary>
-    public interface ILabelEditControl : IDisposable
+    public interface ILabelEditControl : IDisposable, ISnapLineOwner
     {
         // Bounds
         void RemoveLabelBounds();

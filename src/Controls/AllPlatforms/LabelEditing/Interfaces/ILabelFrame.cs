@@ -5,6 +5,11 @@ using DYMO.LabelAPI.Interfaces;
 
 namespace DYMO.Controls.AllPlatforms.LabelEditing.Interfaces
 {
+    public interface ILabelFrame : IDisposable
+    {
+        void Refresh();
+    }
+
     /// <summary>
     /// Args for RecreateMe. LabelObject is null when the whole set of frames should be rebuilt.
     /// </summary>

@@ -5,7 +5,7 @@ using System;
 
 namespace DYMO.Controls.AllPlatforms.LabelEditing.Interfaces
 {
-    public interface ILayoutBehavior
+    public interface ILayoutBehavior : IDisposable
     {
         void Initialize();
 

@@ -5,8 +5,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.Interfaces
     /// <summary>
     /// Implementations are disposable, so their owner must dispose them.
     /// </summary>
-    public interface IPrintableArea : IDisposable
+    public interface IPrintableArea : ILabelFrame
     {
-        void Refresh();
     }
 }

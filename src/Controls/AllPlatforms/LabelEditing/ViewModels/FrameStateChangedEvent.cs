@@ -1,5 +1,4 @@
 using DYMO.CrossPlatform.Services.ServiceImplementations.EventService;
-using DYMO.Plugins.LabelEditor.PluginCreator;
 
 namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
 {

@@ -29,6 +29,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
         private ILabelEditControl _renderer;
         private bool _lockedLayout;
         private LabelFrameViewModel _labelBoundsVM;
+        private PrintableAreaViewModel _printableAreaVM;
         private EnumerableCollection<LabelObjectFrameViewModel> _labelObjectFrameVMs;
         private ILabel<ILayoutManager> _currentLabel;
         private ILayoutBehavior _layoutBehavior;
@@ -74,12 +75,12 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
                 if (value != _lockedLayout)
                 {
                     _lockedLayout = value;
-                    // When unlocked, every frame can move and resize again, whatever
-                    // CanObjectBeMoved or CanObjectBeResized would say.
+                    // When unlocked, every frame can move and resize again as far as the layout
+                    // behavior allows, as when frames are added.
                     foreach (LabelObjectFrameViewModel lof in LabelObjectFrameVMs)
                     {
-                        lof.SupportsResize = !value;
-                        lof.SupportsMove = !value;
+                        lof.SupportsResize = !value && LayoutBehavior.CanObjectBeResized(lof.LabelObject);
+                        lof.SupportsMove = !value && LayoutBehavior.CanObjectBeMoved(lof.LabelObject);
                     }
                     OnPropertyChanged("LockedLayout");
                 }
@@ -261,8 +262,8 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
                 // The delta is measured from the frame's current location to wherever the layout
                 // behavior allows it, not to where it was asked to go.
                 DYMORect tempRect  = vm.FrameLocationInches,
-                         destRect  = tempRect + deltaMoveInches,
-                         tempDelta = LayoutBehavior.MoveRequest(destRect, vm, LabelObjectFrameVMs).Location - tempRect.Location;
+                         destRect  = tempRect + deltaMoveInches;
+                DYMOPoint tempDelta = LayoutBehavior.MoveRequest(destRect, vm, LabelObjectFrameVMs).Location - tempRect.Location;
 
                 if(Math.Abs(tempDelta.X) < Math.Abs(tempX))
                 {
@@ -392,9 +393,12 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
             if (ResizingLOFs.Count() == 0)
                 return;
 
+            // The snapped rect is written to the label before the commit, so the snap
+            // adjustment belongs to the same undo step.
             foreach (LabelObjectFrameViewModel vm in ResizingLOFs)
             {
                 vm.DoSnapping(EMoveType.Resize, ResizeThumb);
+                LayoutBehavior.ResizeOnLabel(vm.LabelObject, vm.FrameLocationInches);
             }
 
             if (_resizeTransaction != null)
@@ -477,6 +481,9 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
                 LabelBoundsVM.Dispose();
                 LabelBoundsVM = null;
                 Renderer.RemoveLabelBounds();
+                Renderer.RemovePrintableArea();
+                _printableAreaVM.Dispose();
+                _printableAreaVM = null;
             }
         }
 
@@ -716,6 +723,8 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
             ResetAllData();
 
             LabelBoundsVM = new LabelFrameViewModel(new DYMORect(CurrentLabel.LabelSize), CurrentLabel.LabelInfo.BackgroundColor, CurrentLabel);
+            _printableAreaVM = new PrintableAreaViewModel(CurrentLabel);
+            Renderer.AddPrintableArea(_printableAreaVM);
 
             foreach (ILabelObject lo in CurrentLabel.LayoutManager.LabelObjects)
             {
@@ -769,6 +778,8 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
 
             ResetLabelShape();
             LabelBoundsVM = new LabelFrameViewModel(new DYMORect(CurrentLabel.LabelSize), CurrentLabel.LabelInfo.BackgroundColor, CurrentLabel);
+            _printableAreaVM = new PrintableAreaViewModel(CurrentLabel);
+            Renderer.AddPrintableArea(_printableAreaVM);
         }
 
         /// <summary>
@@ -810,6 +821,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
                 ResetAllData();
                 UnSubscribeToBehaviorEvents();
                 UnSubscribeToEvents();
+                SnapLiner.Dispose();
                 LayoutBehavior.Dispose();
                 _layoutBehavior = null;
             }

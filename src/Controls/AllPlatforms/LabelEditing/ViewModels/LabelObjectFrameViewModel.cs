@@ -70,12 +70,19 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
         }
 
         /// <summary>
-        /// All four snap objects are created or cleared together, because Dispose checks only
-        /// SnapperSource and then disposes the other two without null checks. Calling this with
-        /// true again replaces the old objects without disposing them.
+        /// All four snap objects are created or cleared together, because only SnapperSource is
+        /// checked before the other two are disposed. The current ones are disposed first, so a
+        /// replaced or dropped responder no longer answers for this frame.
         /// </summary>
         public void SetSnapping(bool isEnabled)
         {
+            if (SnapperSource != null)
+            {
+                SnapperSource.Dispose();
+                SnapperResponder.Dispose();
+                SnapResponseResponder.Dispose();
+            }
+
             if (isEnabled)
             {
                 SnapResponses = new EnumerableCollection<SnapResponsePayload>();
@@ -340,15 +347,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
             {
                 Renderer.SetHandlesVisibility(false);
                 UnSubscribeToEvents();
-                if (SnapperSource != null)
-                {
-                    SnapperSource.Dispose();
-                    SnapperSource = null;
-                    SnapperResponder.Dispose();
-                    SnapperResponder = null;
-                    SnapResponseResponder.Dispose();
-                    SnapResponseResponder = null;
-                }
+                SetSnapping(false);
 
                 Disposed = true;
             }

@@ -14,24 +14,19 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
             : base(label.LayoutBounds, label.LabelInfo.BackgroundColor, label)
         {
             CurrentLabel = label;
-            // This lambda cannot be unsubscribed, and the base Dispose removes only its own
-            // handler, so this one stays attached to the label.
-            CurrentLabel.LabelChanged += (o, a) =>
-            {
-                if (a.Change == ELabelChangeType.LabelObjectShapeChanged)
-                {
-                    Renderer.Refresh();
-                }
-            };
         }
 
         private ILabel<ILayoutManager> CurrentLabel { get; set; }
 
         /// <summary>
-        /// This Renderer hides the base ILabelFrame Renderer, so the base handler refreshes a
-        /// different property than this one.
+        /// The base ILabelFrame Renderer seen as a printable area, so the base handler refreshes
+        /// this one on the label's shape and content changes.
         /// </summary>
-        public IPrintableArea Renderer { get; set; }
+        public new IPrintableArea Renderer
+        {
+            get { return (IPrintableArea)base.Renderer; }
+            set { base.Renderer = value; }
+        }
 
         public IDYMOBrush BorderBrush
         {

@@ -1,0 +1,7 @@
+namespace DYMO.CrossPlatform.Services.Interfaces
+{
+    public interface IZoomService
+    {
+        double ZoomLevel { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DYMO.LabelAPI
+{
+    public enum ELabelOrientation
+    {
+        Landscape,
+        Portrait
+    }
+}

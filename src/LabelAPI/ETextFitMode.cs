@@ -1,0 +1,10 @@
+namespace DYMO.LabelAPI
+{
+    /// <summary>
+    /// How text fills its object.
+    /// </summary>
+    public enum ETextFitMode
+    {
+        ScaleToFit
+    }
+}

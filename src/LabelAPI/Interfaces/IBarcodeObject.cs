@@ -1,0 +1,7 @@
+namespace DYMO.LabelAPI.Interfaces
+{
+    public interface IBarcodeObject : IBaseBarcodeObject
+    {
+        DataString Data { get; set; }
+    }
+}

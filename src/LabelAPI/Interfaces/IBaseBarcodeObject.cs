@@ -1,0 +1,9 @@
+namespace DYMO.LabelAPI.Interfaces
+{
+    /// <summary>
+    /// Any kind of barcode.
+    /// </summary>
+    public interface IBaseBarcodeObject : ILabelObject
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace DYMO.LabelAPI.Interfaces
+{
+    public interface ILineObject : ILabelObject
+    {
+        ELineType LineType { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace DYMO.LabelAPI.Interfaces
+{
+    public interface ISupportsBorder
+    {
+        IDYMOBrush BorderColor { get; }
+
+        float BorderThickness { get; }
+
+        bool ShowBorder { get; }
+
+        EDashPattern BorderStyle { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DYMO.LabelAPI
+{
+    /// <summary>
+    /// Raised by a label object whose content changed; the sender is the object.
+    /// </summary>
+    public class LabelObjectContentChangedEventArgs : EventArgs
+    {
+    }
+}
