@@ -60,13 +60,15 @@ namespace LabelEditor.Tests
             TextObject text = Place(new TextObject(), 0.4f, 0.6f, 1f, 0.3f);
             TextObject far = Place(new TextObject(), 1.54f, 1.2f, 0.5f, 0.3f);
             TextObject near = Place(new TextObject(), 1.51f, 0.15f, 0.3f, 0.2f);
-            using (OpenedLabel opened = new OpenedLabel(new DynamicLayoutManager(), ELabelOrientation.Landscape, text, far, near))
+            TextObject between = Place(new TextObject(), 1.53f, 1.6f, 0.2f, 0.2f);
+            using (OpenedLabel opened = new OpenedLabel(new DynamicLayoutManager(), ELabelOrientation.Landscape, text, far, near, between))
             {
-                // The right edge comes 0.04 from the far object's left, then 0.01 from the near one's.
+                // The right edge comes 0.04 from the far object's left, 0.01 from the near one's,
+                // then 0.03 from the one between: only the near line replaces the one drawn.
                 opened.Drag(text, 0.1f, 0f);
                 SnapLineViewModel best = Assert.Single(opened.Renderer.SnapLines);
                 Assert.Same(opened.Frame(near), best.Payload.Responder);
-                Assert.Contains("RemoveSnapLine", opened.Renderer.Received);
+                Assert.Single(opened.Renderer.Received, "RemoveSnapLine");
 
                 opened.Editor.DoneChanging();
                 Assert.Equal(1.51f, text.Layout.Rect.Right, 3);
