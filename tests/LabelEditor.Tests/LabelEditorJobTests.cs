@@ -88,9 +88,7 @@ namespace LabelEditor.Tests
             BarcodeObject tall = Place(new BarcodeObject("Tall"), 2.6f, 1.0f, 1f, 0.9f);
             using (OpenedLabel opened = new OpenedLabel(new DynamicLayoutManager(), ELabelOrientation.Landscape, _text, tall))
             {
-                opened.Select(_text);
-                opened.Frame(_text).SetState(EFrameState.Resizing, false, opened.View(_text).FindThumb(EThumbLocation.BottomRight));
-                opened.Editor.ResizeRequest(new DYMOPoint(0f, 0.28f));
+                opened.Resize(_text, EThumbLocation.BottomRight, 0f, 0.28f);
                 opened.Editor.DoneChanging();
 
                 // The bottom, 0.02 inch short of the barcode's bottom, snaps onto it.

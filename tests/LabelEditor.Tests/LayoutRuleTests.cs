@@ -36,9 +36,7 @@ namespace LabelEditor.Tests
             TextObject text = Place(new TextObject(), 0.5f, 1.3f, 1f, 0.3f);
             using (OpenedLabel opened = new OpenedLabel(new DynamicLayoutManager(), ELabelOrientation.Landscape, text))
             {
-                opened.Select(text);
-                opened.Frame(text).SetState(EFrameState.Resizing, false, opened.View(text).FindThumb(EThumbLocation.BottomRight));
-                opened.Editor.ResizeRequest(new DYMOPoint(5f, 0f));
+                opened.Resize(text, EThumbLocation.BottomRight, 5f, 0f);
                 opened.Editor.DoneChanging();
 
                 AssertRect(text.Layout.Rect, 0.5f, 1.3f, 3.4f, 0.3f);
@@ -90,9 +88,7 @@ namespace LabelEditor.Tests
                 Assert.Equal(0.6f, first.Layout.Location.X, 3);
                 Assert.Equal(first.Layout.Rect, opened.Frame(first).FrameLocationInches);
 
-                opened.Select(third);
-                opened.Frame(third).SetState(EFrameState.Resizing, false, opened.View(third).FindThumb(EThumbLocation.RightCenter));
-                opened.Editor.ResizeRequest(new DYMOPoint(0.5f, 0f));
+                opened.Resize(third, EThumbLocation.RightCenter, 0.5f, 0f);
                 opened.Editor.DoneChanging();
                 Assert.Equal(1.5f, third.Layout.Size.Width, 3);
                 Assert.Equal(3.2f, opened.Label.LabelSize.Width, 3);

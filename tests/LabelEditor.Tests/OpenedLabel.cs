@@ -1,4 +1,5 @@
 using System;
+using DYMO.Controls.AllPlatforms.LabelEditing;
 using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
@@ -94,6 +95,17 @@ namespace LabelEditor.Tests
         {
             Select(labelObject);
             Editor.MoveRequest(new DYMOPoint(dx, dy), true);
+        }
+
+        /// <summary>
+        /// Selects the object alone and resizes it with the thumb by the offset, leaving the
+        /// resize open.
+        /// </summary>
+        public void Resize(ILabelObject labelObject, EThumbLocation thumb, float dx, float dy)
+        {
+            Select(labelObject);
+            Frame(labelObject).SetState(EFrameState.Resizing, false, View(labelObject).FindThumb(thumb));
+            Editor.ResizeRequest(new DYMOPoint(dx, dy));
         }
 
         public void Dispose()

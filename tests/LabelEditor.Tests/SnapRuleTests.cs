@@ -18,15 +18,13 @@ namespace LabelEditor.Tests
         [Fact]
         public void AResizeByTheRightCentreThumbUsesNeitherTheLeftLineNorTheHorizontalOnes()
         {
-            // The left edge is 0.02 from the first object's left, the top 0.02 below the second's.
+            // The left edge is 0.02 from the left of the object below, the top 0.02 below the top of the one aside.
             TextObject text = Place(new TextObject(), 0.52f, 0.32f, 1f, 0.3f);
             TextObject below = Place(new TextObject(), 0.5f, 1.2f, 1.2f, 0.5f);
             TextObject aside = Place(new TextObject(), 2.5f, 0.3f, 1f, 0.4f);
             using (OpenedLabel opened = new OpenedLabel(new DynamicLayoutManager(), ELabelOrientation.Landscape, text, below, aside))
             {
-                opened.Select(text);
-                opened.Frame(text).SetState(EFrameState.Resizing, false, opened.View(text).FindThumb(EThumbLocation.RightCenter));
-                opened.Editor.ResizeRequest(new DYMOPoint(0.3f, 0f));
+                opened.Resize(text, EThumbLocation.RightCenter, 0.3f, 0f);
                 Assert.Empty(opened.Renderer.SnapLines);
                 opened.Editor.DoneChanging();
 
