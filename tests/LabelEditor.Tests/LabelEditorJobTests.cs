@@ -40,6 +40,9 @@ namespace LabelEditor.Tests
                 opened.Label.LayoutManager.Remove(_barcode);
                 Assert.Equal(new[] { "Text", "Line", "Added" }, opened.Renderer.Frames.Select(f => f.LabelObject.Name));
                 Assert.Equal(new[] { 0, 100, 200 }, new ILabelObject[] { _text, _line, added }.Select(o => opened.Renderer.ZIndexes[opened.Frame(o)]));
+
+                opened.Editor.Dispose();
+                opened.Label.LayoutManager.Remove(_text);
             }
         }
 

@@ -114,7 +114,7 @@ namespace LabelEditor.Tests
             AssertRect(rightCenter.ApplyOffset(rect, minSize), 1f, 1f, 2.5f, 1f);
 
             topLeft.OffsetInches = new DYMOPoint(1.8f, 0f);
-            AssertRect(topLeft.ApplyOffset(rect, minSize), 1f, 1f, 0.5f, 1f);
+            AssertRect(topLeft.ApplyOffset(rect, minSize), 2.5f, 1f, 0.5f, 1f);
         }
 
         [Fact]

@@ -67,8 +67,8 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing
 			var newSize = rect.Size + SizeOffsetInches;
 			var newPoint = rect.Location;
 
-			// Below the minimum size the rect is clamped and keeps its location, and position
-			// handling is skipped.
+			// Below the minimum size the rect is clamped, and position handling below is skipped;
+			// left and top thumbs, whose size offsets are negated, still keep the opposite edges put.
 			if (newSize.Width < minSize.Width || newSize.Height < minSize.Height)
 			{
 				if (newSize.Width < minSize.Width)
@@ -79,6 +79,12 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing
 				if (newSize.Height < minSize.Height)
 				{
 					newSize = new DYMOSize(newSize.Width, minSize.Height);	
+				}
+
+				if (ResizeMode == EResizeMode.SizeAndPosition)
+				{
+					newPoint = new DYMOPoint(SizeOffsetInches.X == OffsetInches.X ? rect.Left : rect.Right - newSize.Width,
+						SizeOffsetInches.Y == OffsetInches.Y ? rect.Top : rect.Bottom - newSize.Height);
 				}
 
 				return new DYMORect(newPoint, newSize);

@@ -66,7 +66,7 @@ namespace DYMO.Controls.AllPlatforms.SnapLines
 						Location = rect.Right,
 						SnapLine = ESnapLine.Right,
 						EndPoint = new DYMOPoint(rect.Right, rect.Center.Y),
-						EndPointDelta = deltaRight
+						EndPointDelta = deltaBottom
 					});
 
 

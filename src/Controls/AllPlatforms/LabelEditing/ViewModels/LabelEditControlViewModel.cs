@@ -811,13 +811,18 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
         private bool Disposed { get; set; }
         /// <summary>
         /// The guard makes repeated calls do nothing. Teardown requires a layout behavior, so a
-        /// label must have been assigned.
+        /// label must have been assigned. The label's collection handler is removed, so later
+        /// changes to the label no longer reach the cleared frames.
         /// </summary>
         public void Dispose()
         {
             if (!Disposed)
             {
                 Disposed = true;
+                if (_currentLabel != null)
+                {
+                    _currentLabel.LayoutManager.LabelObjects.CollectionChanged -= LabelObjects_CollectionChanged;
+                }
                 ResetAllData();
                 UnSubscribeToBehaviorEvents();
                 UnSubscribeToEvents();
