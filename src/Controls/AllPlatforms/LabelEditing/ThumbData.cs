@@ -1,5 +1,3 @@
-using System.Windows;
-
 using DYMO.LabelAPI;
 
 namespace DYMO.Controls.AllPlatforms.LabelEditing

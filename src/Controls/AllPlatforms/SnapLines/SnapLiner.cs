@@ -5,12 +5,8 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.CrossPlatform.Services.Interfaces;
 using DYMO.LabelAPI.Interfaces;
-using System.Runtime.CompilerServices;
-using System.Windows;
-using System.Xml.Linq;
 using DYMO.CrossPlatform.Common;
 using DYMO.LabelAPI;
-using Enumerable = System.Linq.Enumerable;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines
 {

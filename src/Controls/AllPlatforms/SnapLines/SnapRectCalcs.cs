@@ -4,7 +4,6 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.LabelAPI;
 using DYMO.LabelAPI.Interfaces;
-using Enumerable = System.Linq.Enumerable;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines
 {

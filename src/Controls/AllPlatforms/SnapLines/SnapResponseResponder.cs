@@ -5,8 +5,6 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.LabelAPI;
-using System.Runtime.CompilerServices;
-using System.Windows;
 using Enumerable = System.Linq.Enumerable;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines

@@ -6,9 +6,6 @@ using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.CrossPlatform.Services.Interfaces;
 using DYMO.LabelAPI;
-using System.Diagnostics.Tracing;
-using System.Runtime.CompilerServices;
-using System.Windows;
 using DYMO.Controls.AllPlatforms.LabelEditing;
 using DYMO.LabelAPI.Interfaces;
 

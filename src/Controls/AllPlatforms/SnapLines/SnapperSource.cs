@@ -1,11 +1,9 @@
 using System;
-using System.Windows;
 using DYMO.Controls.AllPlatforms.LabelEditing;
 using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.CrossPlatform.Services.Interfaces;
-using System.Runtime.CompilerServices;
 using DYMO.LabelAPI;
 
 
