@@ -5,7 +5,6 @@ using DYMO.Controls.AllPlatforms.LabelEditing.ViewModels;
 using DYMO.CrossPlatform.Common;
 using DYMO.CrossPlatform.Common.ServiceLocator;
 using DYMO.LabelAPI;
-using Enumerable = System.Linq.Enumerable;
 
 namespace DYMO.Controls.AllPlatforms.SnapLines
 {
@@ -54,40 +53,38 @@ namespace DYMO.Controls.AllPlatforms.SnapLines
 				return;
 			}
 
-			var X = 0f;
-			var Y = 0f;
-			var xSNaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.X);
-			if (Enumerable.Count<SnapResponsePayload>(xSNaps) > 0)
+			var x = 0f;
+			var y = 0f;
+			var xSnaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.X);
+			if (xSnaps.Count() > 0)
 			{
-				X = Enumerable.Min<SnapResponsePayload>(xSNaps).OffsetInches;
+				x = xSnaps.Min().OffsetInches;
 			}
 
-			var ySNaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.Y);
-			if (Enumerable.Count<SnapResponsePayload>(ySNaps) > 0)
+			var ySnaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.Y);
+			if (ySnaps.Count() > 0)
 			{
-				Y = Enumerable.Min<SnapResponsePayload>(ySNaps).OffsetInches;
+				y = ySnaps.Min().OffsetInches;
 			}
 
-			var point = new DYMOPoint(X, Y);
-			
-			actionMove(point, true);
+			actionMove(new DYMOPoint(x, y), true);
 			SnapResponses.Clear();
 		}
 
 		public void DoResizeSnap(Action<DYMORect, bool> actionResize, EThumbLocation thumbLoc)
 		{
-			var X = 0f;
-			var Y = 0f;
-			var xSNaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.X);
-			if (Enumerable.Count<SnapResponsePayload>(xSNaps) > 0)
+			var x = 0f;
+			var y = 0f;
+			var xSnaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.X);
+			if (xSnaps.Count() > 0)
 			{
-				X = Enumerable.Min<SnapResponsePayload>(xSNaps).OffsetInches;
+				x = xSnaps.Min().OffsetInches;
 			}
 
-			var ySNaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.Y);
-			if (Enumerable.Count<SnapResponsePayload>(ySNaps) > 0)
+			var ySnaps = SnapResponses.Where(a => a.SnapDirection == ESnapDirection.Y);
+			if (ySnaps.Count() > 0)
 			{
-				Y = Enumerable.Min<SnapResponsePayload>(ySNaps).OffsetInches;
+				y = ySnaps.Min().OffsetInches;
 			}
 			
 
@@ -97,7 +94,7 @@ namespace DYMO.Controls.AllPlatforms.SnapLines
 			var thumb = ((LabelObjectFrameViewModel)Parent).Renderer.FindThumb(thumbLoc);
 			// The thumb's offset is borrowed to compute the snapped rect and reset to zero
 			// straight after, so later drags start clean.
-			thumb.OffsetInches = new DYMOPoint(X, Y);
+			thumb.OffsetInches = new DYMOPoint(x, y);
 			// A zero minimum size, so the snapped rect is never clamped.
 			var newRect = thumb.ApplyOffset(currentRect, new DYMOSize());
 			thumb.OffsetInches = new DYMOPoint();
