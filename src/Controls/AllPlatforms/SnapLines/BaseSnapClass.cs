@@ -16,8 +16,7 @@ namespace DYMO.Controls.AllPlatforms.SnapLines
 		{
 			get
 			{
-				return DYMO.CrossPlatform.Common.ServiceLocator.ServiceLocator.Instance
-					.CreateServiceFromInterface<IDYMOEventService>().Value;
+				return ServiceLocator.Instance.CreateServiceFromInterface<IDYMOEventService>().Value;
 			}
 		}
 

@@ -111,8 +111,7 @@ namespace DYMO.Controls.AllPlatforms.SnapLines
 			{
 				if (_eventService == null)
 				{
-					_eventService = DYMO.CrossPlatform.Common.ServiceLocator.ServiceLocator.Instance
-						.CreateServiceFromInterface<IDYMOEventService>().Value;
+					_eventService = ServiceLocator.Instance.CreateServiceFromInterface<IDYMOEventService>().Value;
 				}
 				return _eventService;
 			}

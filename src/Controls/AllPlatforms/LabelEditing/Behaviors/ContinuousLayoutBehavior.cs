@@ -130,14 +130,14 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.Behaviors
                 lof.MoveDir = 0;
             }
 
-            ILabelObject currentObj = LayoutManager.LabelObjects.First(a => ((object)a).Equals(labelObject));
+            ILabelObject currentObj = LayoutManager.LabelObjects.First(a => a.Equals(labelObject));
             // SwapObjectPositions changes the sorted order as it runs, so the loop indexes a
             // snapshot taken before the swaps.
             var orderedObjects = LayoutManager.SortedLabelObjects.ToList(); // NOTE * IMPORTANT * ToList() is required to clone the array, so moves only in the copy and not the actual array till after its done
             int currentIndex = orderedObjects.IndexOf(currentObj);
             // First throws if the object has no frame in LOFs or no entry among the layout
             // manager's objects.
-            LabelObjectFrameViewModel lvm = LOFs.First(a => ((object)a.LabelObject).Equals(labelObject));
+            LabelObjectFrameViewModel lvm = LOFs.First(a => a.LabelObject.Equals(labelObject));
             List<LabelObjectFrameViewModel> orderedLOFSbyLocation;
 
             if (CurrentLabel.Orientation == ELabelOrientation.Landscape)
