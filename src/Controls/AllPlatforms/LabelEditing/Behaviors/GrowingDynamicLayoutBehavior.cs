@@ -145,27 +145,26 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.Behaviors
             }
             else
             {
-                float xExcess = 0;
-                float yExcess = 0;
+                float rightExcess = 0;
+                float leftExcess = 0;
 
                 if (bounds.Right < proposedLocation.Right)
                 {
                     // sizing it lower than front/right edge - so we need to clip the right part
-                    xExcess = proposedLocation.Right - bounds.Right;
+                    rightExcess = proposedLocation.Right - bounds.Right;
                 }
 
-                // Despite its name, yExcess holds the left-edge overshoot, which is an X value.
                 if (bounds.Left > proposedLocation.Left)
                 {
                     // sizing it higher than back/left edge - so we need to reset this
-                    yExcess = proposedLocation.Left - bounds.Left;
+                    leftExcess = proposedLocation.Left - bounds.Left;
                 }
 
                 // we need to find the biggest offset in this case
-                xOffset = yExcess;
-                if (Math.Abs(xExcess) > Math.Abs(yExcess))
+                xOffset = leftExcess;
+                if (Math.Abs(rightExcess) > Math.Abs(leftExcess))
                 {
-                    xOffset = xExcess;
+                    xOffset = rightExcess;
                 }
 
                 if (bounds.Top > proposedLocation.Top)
@@ -174,7 +173,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.Behaviors
                 }
 
                 // but if we are out by both - than we only want height offset
-                if (Math.Abs(xExcess - 0f) > 0f && Math.Abs(yExcess - 0f) > 0f)
+                if (Math.Abs(rightExcess) > 0f && Math.Abs(leftExcess) > 0f)
                 {
                     return new DYMOPoint(0f, yOffset);
                 }
