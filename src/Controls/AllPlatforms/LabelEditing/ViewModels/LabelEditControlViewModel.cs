@@ -337,7 +337,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
             float tempY = float.MaxValue;
             // First throws if no resizing frame carries thumb data. The first frame with thumb
             // data decides the handle and its offset for all resizing frames.
-            ThumbData thumbData = (ResizingLOFs.Where(a => a.ThumbData != null)).First().ThumbData;
+            ThumbData thumbData = ResizingLOFs.Where(a => a.ThumbData != null).First().ThumbData;
             thumbData.OffsetInches = offsetInches;
 
             foreach (LabelObjectFrameViewModel vm in ResizingLOFs)
@@ -374,7 +374,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
                 // After the label applies the resize, the label object's stored rect may differ,
                 // for example when clamped. The frame is reset to match it. First throws if no
                 // label object has that name.
-                ObjectLayout labelLayout = (CurrentLabel.LayoutManager.LabelObjects.Where(a => a.Name == lof.LabelObject.Name)).First().Layout;
+                ObjectLayout labelLayout = CurrentLabel.LayoutManager.LabelObjects.Where(a => a.Name == lof.LabelObject.Name).First().Layout;
 
                 if (!labelLayout.Rect.Equals(lof.FrameLocationInches))
                 {
@@ -514,7 +514,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
                         LabelObjectFrameViewModel lof = (LabelObjectFrameViewModel)e.NewItems[0];
                         lof.SupportsMove = LayoutBehavior.CanObjectBeMoved(lof.LabelObject) && !LockedLayout;
                         lof.SupportsResize = LayoutBehavior.CanObjectBeResized(lof.LabelObject) && !LockedLayout;
-                        Renderer.AddLabelObject((LabelObjectFrameViewModel)e.NewItems[0]);
+                        Renderer.AddLabelObject(lof);
                         // The label is refitted to its content after each add or remove.
                         LayoutBehavior.FitLabelToContent();
                         break;
