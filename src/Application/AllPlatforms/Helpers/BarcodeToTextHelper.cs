@@ -47,15 +47,13 @@ namespace DYMO.Application.AllPlatforms.Helpers
                     }
                     else
                     {
-                        var mds = item;
-                        textObj.FormattedText.AddTextSpanToLastLine(new TextSpan(mds.Text, fi.Clone() as FontInfo, ETextFitMode.ScaleToFit));
+                        textObj.FormattedText.AddTextSpanToLastLine(new TextSpan(item.Text, fi.Clone() as FontInfo, ETextFitMode.ScaleToFit));
                     }
                 }
             }
             else if (ds != null)
             {
-                var mds = ds;
-                textObj.FormattedText.AddTextSpanToLastLine(new TextSpan(mds.Text, fi.Clone() as FontInfo, ETextFitMode.ScaleToFit));
+                textObj.FormattedText.AddTextSpanToLastLine(new TextSpan(ds.Text, fi.Clone() as FontInfo, ETextFitMode.ScaleToFit));
             }
 
             return textObj;
