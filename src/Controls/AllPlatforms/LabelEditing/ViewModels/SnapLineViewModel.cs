@@ -29,7 +29,7 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.ViewModels
         /// The line runs from the smallest coordinate among the four delta-widened end points and
         /// is as long as the gap between source and responder plus both deltas. For example, in Y
         /// mode, a source at x 1 and a responder at x 3 with deltas 0.5 and 0.25 give a start of
-        /// 0.75 and a length of 2.75, so the line ends at 3.5.
+        /// 0.5 and a length of 2.75, so the line ends at 3.25.
         /// </summary>
         private void DetermineEndPoints()
         {
