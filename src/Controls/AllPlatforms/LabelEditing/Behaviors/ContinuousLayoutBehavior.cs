@@ -190,9 +190,8 @@ namespace DYMO.Controls.AllPlatforms.LabelEditing.Behaviors
 
         public override bool CanObjectBeResized(ILabelObject labelObject)
         {
-            // Text and barcode objects cannot be resized in a continuous layout; the
-            // non-short-circuit & gives the same result here.
-            return !(labelObject is ITextObject) & !(labelObject is IBaseBarcodeObject);
+            // Text and barcode objects cannot be resized in a continuous layout.
+            return !(labelObject is ITextObject) && !(labelObject is IBaseBarcodeObject);
         }
         
         protected override void OnLabelChanged(object sender, LabelChangedEventArgs args)
